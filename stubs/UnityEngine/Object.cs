@@ -123,6 +123,8 @@ namespace UnityEngine {
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList()) Engine.Call(script, methodName, value);
 		}
 
+		public static GameObject Find(string name) { return Engine.scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			return Engine.scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}

@@ -43,10 +43,7 @@ namespace UnityEngine {
 			set { localPosition = parentTransform ? value - parentTransform.position : value; }
 		}
 
-		public Quaternion rotation {
-			get { return parentTransform ? parentTransform.rotation * localRotation : localRotation; }
-			set { localRotation = value; }
-		}
+		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
 		// Keeps the world position.
 		public Transform parent {

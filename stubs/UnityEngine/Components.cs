@@ -5,7 +5,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 
-		internal override bool alive { get { return !destroyed && gameObject.alive; } }
+		internal override bool alive { get { return gameObject.alive; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }

@@ -25,6 +25,7 @@ public class MovingHands : MonoBehaviour {
 	public int handScore;
 
 	private bool isGoingTo;
+	private bool isGoingBack;
 	private float timerAmague=0f;
 
 	// Use this for initialization
@@ -99,6 +100,7 @@ public class MovingHands : MonoBehaviour {
 		{
 			lerpTimer=1;
 			speed=speedBack;
+			isGoingBack=true;
 			GameObject foodInstantiated=foodManInst.GiveMeFood();
 
 			if(foodInstantiated==null){return;}
@@ -106,8 +108,9 @@ public class MovingHands : MonoBehaviour {
 			foodInstantiated.transform.parent=this.transform;
 			hasFood=true;
 		}
-		// Back at the start with food, the slot is freed and the hand is destroyed, food included.
-		if(hasFood == true && lerpTimer <= 0f)
+		// Back at the start, with food or without, the slot is freed and the hand is destroyed, food
+		// included.
+		if(isGoingBack == true && lerpTimer <= 0f)
 		{
 
 			handsManInst.SetSlotAvailable(actualSlot);

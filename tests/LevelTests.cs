@@ -44,6 +44,19 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
+	public void AHandThatFindsNoFoodLeftGoesBackAndFreesItsSlot() {
+		StartLevel();
+		FoodManager food = Find<FoodManager>("FoodManager");
+		for (int i = 0; i < 10; i++) food.GiveMeFood();
+		Do("wait 0.3");
+		MovingHands hand = FirstHand();
+		Transform slot = hand.actualSlot;
+		Do("wait 6");
+		Assert.False(hand);
+		Assert.Contains(slot, Find<HandsManager>("HandsManager").handsPosAvailable);
+	}
+
+	[Fact]
 	public void TheCastBreaksAndThePlastersShowAsLivesFall() {
 		rolls.pick = (min, max) => max == 4 ? 2 : min;
 		ToLevel(4);

@@ -88,5 +88,9 @@ public class Music : MonoBehaviour {
 		audio.Stop ();
 		audio.clip = musicSlow;
 		audio.Play ();
+		// A cue cut short leaves loop off and a track change pending; both are undone here.
+		audio.loop = true;
+		play1 = false;
+		play2 = false;
 	}
 }

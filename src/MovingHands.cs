@@ -109,8 +109,8 @@ public class MovingHands : MonoBehaviour {
 			hasFood=true;
 		}
 		// Back at the start, with food or without, the slot is freed and the hand is destroyed, food
-		// included.
-		if(isGoingBack == true && lerpTimer <= 0f)
+		// included, unless a swat has done so already.
+		if(isGoingBack == true && lerpTimer <= 0f && alreadyDestroyed==false)
 		{
 
 			handsManInst.SetSlotAvailable(actualSlot);

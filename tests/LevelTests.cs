@@ -44,16 +44,23 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
-	public void AHandThatFindsNoFoodLeftGoesBackAndFreesItsSlot() {
+	public void AHandBackAtItsStartFreesItsSlotOnceWithoutFoodAndWhenSwattedThere() {
 		StartLevel();
 		FoodManager food = Find<FoodManager>("FoodManager");
+		HandsManager hands = Find<HandsManager>("HandsManager");
 		for (int i = 0; i < 10; i++) food.GiveMeFood();
 		Do("wait 0.3");
 		MovingHands hand = FirstHand();
 		Transform slot = hand.actualSlot;
 		Do("wait 6");
 		Assert.False(hand);
-		Assert.Contains(slot, Find<HandsManager>("HandsManager").handsPosAvailable);
+		Assert.Contains(slot, hands.handsPosAvailable);
+		hand = FirstHand();
+		slot = hand.actualSlot;
+		WaitUntil(() => hand.speed < 0 && System.Math.Abs(hand.transform.position.x - slot.position.x) < 0.1f);
+		Do("tap " + hand.name, "wait 0.1");
+		Assert.False(hand);
+		Assert.Single(hands.handsPosAvailable, s => s == slot);
 	}
 
 	[Fact]

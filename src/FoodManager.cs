@@ -124,7 +124,7 @@ public class FoodManager : MonoBehaviour {
 	public void FinishedLevel(bool dep){
 		GameObject.FindGameObjectWithTag("HandsManager").GetComponent<HandsManager>().enabled=false;
 
-		(GameObject.FindGameObjectWithTag("InsertCutlery").GetComponent<InsertCutlery>() as InsertCutlery).enabled=false;
+		GameObject.FindGameObjectWithTag("InsertCutlery").GetComponent<InsertCutlery>().enabled=false;
 
 		if(GameObject.FindWithTag("ButTimer")){Destroy(GameObject.FindWithTag("ButTimer"));}
 		if(GameObject.FindWithTag("ButSuperGlove")){Destroy(GameObject.FindWithTag("ButSuperGlove"));}

@@ -43,10 +43,10 @@ public class MenuButtons : MonoBehaviour {
 		// The audio objects are only created when none exist yet, so that returning to the menu
 		// does not make copies.
 		if(GameObject.FindWithTag("Music") == null){
-			GameObject music = Instantiate (musicGO) as GameObject;
+			Instantiate (musicGO);
 		}
 		if(GameObject.FindWithTag("Sound") == null){
-			GameObject sound = Instantiate (soundGO) as GameObject;
+			Instantiate (soundGO);
 		}
 		
 		if (GameObject.FindWithTag("Music") != null){

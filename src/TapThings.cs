@@ -41,7 +41,7 @@ public class TapThings : MonoBehaviour {
 					if(superGloveEnable){
 						// The glove effect is destroyed after 0.08 s. It uses the regular glove's
 						// z, so both appear at the same depth.
-						Destroy(Instantiate (superGlove, new Vector3 (mousePosition.x, mousePosition.y, guanteMama.transform.position.z), superGlove.transform.localRotation) as GameObject,.08f);
+						Destroy(Instantiate (superGlove, new Vector3 (mousePosition.x, mousePosition.y, guanteMama.transform.position.z), superGlove.transform.localRotation),.08f);
 						// A super-glove tap takes 3 lives instead of 1.
 						hit.transform.GetComponent<MovingHands>().handLives -= 3;
 						countSuperGlove++;
@@ -54,7 +54,7 @@ public class TapThings : MonoBehaviour {
 						}
 					}
 					else{
-						Destroy(Instantiate (guanteMama, new Vector3 (mousePosition.x, mousePosition.y, guanteMama.transform.position.z), Quaternion.identity) as GameObject,.08f);
+						Destroy(Instantiate (guanteMama, new Vector3 (mousePosition.x, mousePosition.y, guanteMama.transform.position.z), Quaternion.identity),.08f);
 						hit.transform.GetComponent<MovingHands>().handLives--;
 					}
 				}

@@ -11,20 +11,20 @@ public class HandsManager : MonoBehaviour {
 	int rmHandsPrf;
 	private int countToIncreaseSp=6;
 	private int countHandsAppear;
-	private int actuaLevel;
+	private int actualLevel;
 	private int lengthCantHands;
 	// Use this for initialization
 	void Start () {
 		t1 = 0;
 
-		actuaLevel = GameObject.FindGameObjectWithTag ("LevelManager").GetComponent<LevelManager>().level;
+		actualLevel = GameObject.FindGameObjectWithTag ("LevelManager").GetComponent<LevelManager>().level;
 
 		// Each level takes 0.1 s off the base spawn interval, floored at 0.5 s; e.g. 2.0 at level
 		// 3 gives 1.7.
-		tAppear1 -= actuaLevel * 0.1f;
+		tAppear1 -= actualLevel * 0.1f;
 		if(tAppear1 < 0.5f) {tAppear1 = 0.5f;}
 
-		switch(actuaLevel){
+		switch(actualLevel){
 			case 1:
 				lengthCantHands=1;
 			break;
@@ -42,7 +42,7 @@ public class HandsManager : MonoBehaviour {
 
 		// Levels past 4 draw from the first four prefabs, so handsPrefab needs at least four
 		// entries.
-		if (actuaLevel > 4){lengthCantHands=4;}
+		if (actualLevel > 4){lengthCantHands=4;}
 
 
 	}
@@ -54,7 +54,7 @@ public class HandsManager : MonoBehaviour {
 
 			rmHandsPrf=Random.Range(0,lengthCantHands);
 
-			Transform slot = GiveSlotAvaiable();
+			Transform slot = GiveSlotAvailable();
 			// With every slot taken t1 stays negative, so a spawn is retried each frame until a
 			// slot frees.
 			if(slot==null){return;}
@@ -70,28 +70,28 @@ public class HandsManager : MonoBehaviour {
 		// level bands, then is clamped to that band's floor.
 		if (countHandsAppear > countToIncreaseSp){
 
-			if(actuaLevel <7){
+			if(actualLevel <7){
 				tAppear1 -=0.2f;
 			}
 
-			if(actuaLevel >= 7 && actuaLevel < 13){
+			if(actualLevel >= 7 && actualLevel < 13){
 				tAppear1 -=0.07f;
 			}
 
-			if(actuaLevel >=13 ){
+			if(actualLevel >=13 ){
 				tAppear1 -=0.015f;
 			}
 
-			if(tAppear1 < 0.7f && actuaLevel <7){ tAppear1 = 0.7f;}
-			if(tAppear1 < 0.5f && actuaLevel >= 7 && actuaLevel < 13){ tAppear1 = 0.5f;}
-			if(tAppear1 < 0.1f && actuaLevel >= 13){ tAppear1 = 0.1f;}
+			if(tAppear1 < 0.7f && actualLevel <7){ tAppear1 = 0.7f;}
+			if(tAppear1 < 0.5f && actualLevel >= 7 && actualLevel < 13){ tAppear1 = 0.5f;}
+			if(tAppear1 < 0.1f && actualLevel >= 13){ tAppear1 = 0.1f;}
 
 
 			countHandsAppear=0;
 		}
 	}
 
-	public Transform GiveSlotAvaiable(){
+	public Transform GiveSlotAvailable(){
 
 		int rm=Random.Range(0,handsPosAvailable.Count);
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows one child every timer seconds; after the last, the level ends as won.
 /// </summary>
 public class InsertCutlery : MonoBehaviour {
-	int maxIems;
+	int maxItems;
 	int i=0;
 	public GameObject particles;
 
@@ -12,7 +12,7 @@ public class InsertCutlery : MonoBehaviour {
 	public float timer,t;
 	// Use this for initialization
 	void Start () {
-		maxIems=transform.childCount;
+		maxItems=transform.childCount;
 		t=timer;
 
 	}
@@ -21,12 +21,12 @@ public class InsertCutlery : MonoBehaviour {
 	void Update () {
 		t-=Time.deltaTime;
 		// Runs once every child is shown, disabling pause and finishing the level as won.
-		if(i>maxIems-1){
+		if(i>maxItems-1){
 			GameObject.FindGameObjectWithTag("Pause").collider.enabled=false;
 			GameObject.FindGameObjectWithTag("FoodManager").GetComponent<FoodManager>().FinishedLevel(true);
 		}
 
-		if(t<0 && i< maxIems){
+		if(t<0 && i< maxItems){
 			transform.GetChild(i).gameObject.SetActive(true);
 			GameObject.FindGameObjectWithTag("Sound").GetComponent<Sounds>().PlayClip(5);
 			Vector3 posPart=new Vector3(transform.GetChild(i).transform.position.x, transform.GetChild(i).transform.position.y, -10);

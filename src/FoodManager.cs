@@ -4,7 +4,7 @@ public class FoodManager : MonoBehaviour {
 	public GameObject popUpNextLevel;
 	public Transform[] foodPosAppear;
 	public GameObject[] foodPrefabs;
-	int rmFoodPrf;
+	int randomFoodPrf;
 	
 	int actualLives;
 	public GameObject lostGame;
@@ -15,10 +15,10 @@ public class FoodManager : MonoBehaviour {
 	float timerRenderFood=0.2f;
 	float timeForFinish=0.05f;
 	public bool deactivateFoods;
-	int k=0;
+	int iBonusFood=0;
 	public GameObject particle;
 
-	bool used1=false,used2=false;
+	bool belowEightPlayed=false,belowFivePlayed=false;
 
 	public GameObject gamePerfect;
 	// Use this for initialization
@@ -27,9 +27,9 @@ public class FoodManager : MonoBehaviour {
 		foodElem=new FoodElements[foodPosAppear.Length];
 		for (int i=0;i<foodPosAppear.Length;i++){
 
-			rmFoodPrf=Random.Range(0,foodPrefabs.Length);
+			randomFoodPrf=Random.Range(0,foodPrefabs.Length);
 			foodElem[i]= new FoodElements();
-			foodElem[i].foodPrf = Instantiate(foodPrefabs[rmFoodPrf],foodPosAppear[i].position,foodPrefabs[rmFoodPrf].transform.rotation) as GameObject;
+			foodElem[i].foodPrf = Instantiate(foodPrefabs[randomFoodPrf],foodPosAppear[i].position,foodPrefabs[randomFoodPrf].transform.rotation) as GameObject;
 			foodElem[i].used = false;
 			actualLives++;
 		}
@@ -57,21 +57,21 @@ public class FoodManager : MonoBehaviour {
 		// Bonus count: every 0.3 s the next unclaimed food vanishes in smoke for 20 points, e.g.
 		// six left gives 120.
 		if (deactivateFoods == true && timeForFinish <0){
-			if(foodElem[k].used == true){k++;}
-			if(k<10 && foodElem[k].used == false){
+			if(foodElem[iBonusFood].used == true){iBonusFood++;}
+			if(iBonusFood<10 && foodElem[iBonusFood].used == false){
 				GameObject.FindGameObjectWithTag("Sound").GetComponent<Sounds>().PlayClip(7);
-				foodElem[k].foodPrf.renderer.enabled= false;
-				Vector3 posPartSmoke=new Vector3(foodElem[k].foodPrf.transform.position.x, foodElem[k].foodPrf.transform.position.y, -10);
+				foodElem[iBonusFood].foodPrf.renderer.enabled= false;
+				Vector3 posPartSmoke=new Vector3(foodElem[iBonusFood].foodPrf.transform.position.x, foodElem[iBonusFood].foodPrf.transform.position.y, -10);
 
 				GameObject smoke=Instantiate(particle,posPartSmoke,Quaternion.identity) as GameObject;
 				Destroy(smoke,0.2f);
 				GameObject.FindWithTag("ScoreManager").GetComponent<ScoreObject>().iScore+=20;
 				timeForFinish=0.3f;
-				k++;
+				iBonusFood++;
 				}
 			
 			// After ten slots the next-level popup appears and this manager stops.
-			if(k>=10)
+			if(iBonusFood>=10)
 			{
 				Invoke("InsantiatePopUpNextLevel",0.2f);
 				this.enabled=false;
@@ -88,13 +88,13 @@ public class FoodManager : MonoBehaviour {
 		}
 
 		// Each music change plays once: below eight foods, then below five.
-		if(actualLives < 8 && used1==false){
+		if(actualLives < 8 && belowEightPlayed==false){
 			GameObject.FindWithTag("Music").GetComponent<Music>().PlayNext(1);
-			used1=true;
+			belowEightPlayed=true;
 		}
-		if(actualLives < 5 && used2==false){
+		if(actualLives < 5 && belowFivePlayed==false){
 			GameObject.FindWithTag("Music").GetComponent<Music>().PlayNext(2);
-			used2=true;
+			belowFivePlayed=true;
 		}
 
 
@@ -118,10 +118,10 @@ public class FoodManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// dep is true when the cutlery ends the level, false on a loss; spawning and hands stop in
+	/// won is true when the cutlery ends the level, false on a loss; spawning and hands stop in
 	/// both cases.
 	/// </summary>
-	public void FinishedLevel(bool dep){
+	public void FinishedLevel(bool won){
 		GameObject.FindGameObjectWithTag("HandsManager").GetComponent<HandsManager>().enabled=false;
 
 		GameObject.FindGameObjectWithTag("InsertCutlery").GetComponent<InsertCutlery>().enabled=false;
@@ -134,7 +134,7 @@ public class FoodManager : MonoBehaviour {
 		foreach(GameObject hand in handsArray){
 			hand.SetActive(false);
 		}
-		if(dep){ 
+		if(won){ 
 			// All ten foods left untouched earns 300 extra and the perfect banner.
 			if (actualLives==10) {
 				GameObject.FindWithTag("ScoreManager").GetComponent<ScoreObject>().iScore+=300;

@@ -8,7 +8,7 @@ public class HandsManager : MonoBehaviour {
 	List<Transform> handsPosUnavailable = new List<Transform>();
 	public float tAppear1;
 	float t1;
-	int rmHandsPrf;
+	int randomHandsPrf;
 	private int countToIncreaseSp=6;
 	private int countHandsAppear;
 	private int actualLevel;
@@ -52,14 +52,14 @@ public class HandsManager : MonoBehaviour {
 		t1 -= Time.deltaTime;
 		if(t1<0){
 
-			rmHandsPrf=Random.Range(0,lengthCantHands);
+			randomHandsPrf=Random.Range(0,lengthCantHands);
 
 			Transform slot = GiveSlotAvailable();
 			// With every slot taken t1 stays negative, so a spawn is retried each frame until a
 			// slot frees.
 			if(slot==null){return;}
 
-			GameObject handsPrf = Instantiate(handsPrefab[rmHandsPrf],slot.position,handsPrefab[rmHandsPrf].transform.localRotation) as GameObject;
+			GameObject handsPrf = Instantiate(handsPrefab[randomHandsPrf],slot.position,handsPrefab[randomHandsPrf].transform.localRotation) as GameObject;
 			handsPrf.SendMessage("ActualHandSlot",slot);
 			handsPrf.GetComponent<MovingHands>().speedGO+=0.02f;
 			t1=tAppear1;
@@ -93,13 +93,13 @@ public class HandsManager : MonoBehaviour {
 
 	public Transform GiveSlotAvailable(){
 
-		int rm=Random.Range(0,handsPosAvailable.Count);
+		int randomIndex=Random.Range(0,handsPosAvailable.Count);
 
 		// Moving the slot to the taken list keeps two hands from sharing it; null when none are
 		// free.
 		if(handsPosAvailable.Count <=0){return null;}
 
-		Transform slot = handsPosAvailable[rm];
+		Transform slot = handsPosAvailable[randomIndex];
 
 		handsPosAvailable.Remove(slot);
 		handsPosUnavailable.Add(slot);

@@ -24,7 +24,7 @@ public class MovingHands : MonoBehaviour {
 	private bool alreadyDestroyed;
 	public int handScore;
 
-	private bool isGoingTo;
+	private bool willFeint;
 	private bool isGoingBack;
 	private float timerAmague=0f;
 
@@ -32,7 +32,7 @@ public class MovingHands : MonoBehaviour {
 	void Start () {
 		// Only these two prefab clones may feint, with even odds.
 		if(name.Equals ("HandMen(Clone)")|| name.Equals ("HandWomen(Clone)")){
-			if(Random.Range(0,2) ==1) {isGoingTo=true;}
+			if(Random.Range(0,2) ==1) {willFeint=true;}
 		}
 		speed=speedGO;
 		firstPos=transform.position;
@@ -66,15 +66,15 @@ public class MovingHands : MonoBehaviour {
 
 		// Feint: from 1.2 to 1.4 s after spawn the hand backs off at 2.5 per second, about 0.5 of
 		// the path, then resumes speedGO.
-		if(timerAmague>1.2f && isGoingTo){
+		if(timerAmague>1.2f && willFeint){
 
 			speed=-2.5f;
 		}
 
-		if(timerAmague>1.4f && isGoingTo){
+		if(timerAmague>1.4f && willFeint){
 
 			speed=speedGO;
-			isGoingTo=false;
+			willFeint=false;
 		}
 
 
@@ -101,11 +101,11 @@ public class MovingHands : MonoBehaviour {
 			lerpTimer=1;
 			speed=speedBack;
 			isGoingBack=true;
-			GameObject foodInstantiated=foodManInst.GiveMeFood();
+			GameObject foodTaken=foodManInst.GiveMeFood();
 
-			if(foodInstantiated==null){return;}
-			foodInstantiated.transform.position=this.transform.position;
-			foodInstantiated.transform.parent=this.transform;
+			if(foodTaken==null){return;}
+			foodTaken.transform.position=this.transform.position;
+			foodTaken.transform.parent=this.transform;
 			hasFood=true;
 		}
 		// Back at the start, with food or without, the slot is freed and the hand is destroyed, food

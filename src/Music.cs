@@ -8,8 +8,8 @@ public class Music : MonoBehaviour {
 	public AudioClip musicFast;
 	public AudioClip hey;
 
-	bool play1;
-	bool play2;
+	bool playMidNext;
+	bool playFastNext;
 
 	// Use this for initialization
 	void Start () {
@@ -36,21 +36,21 @@ public class Music : MonoBehaviour {
 		}
 
 		//if there's no sound left, then play new one.
-		if(!audio.isPlaying && play1)
+		if(!audio.isPlaying && playMidNext)
 		{
 			audio.Stop();
 			audio.clip = musicMid;
 			audio.Play();
-			play1 = false;
+			playMidNext = false;
 			audio.loop = true;
 		}
 
-		if(!audio.isPlaying && play2)
+		if(!audio.isPlaying && playFastNext)
 		{
 			audio.Stop();
 			audio.clip = musicFast;
 			audio.Play();
-			play2 = false;
+			playFastNext = false;
 			audio.loop = true;
 		}
 	}
@@ -62,7 +62,7 @@ public class Music : MonoBehaviour {
 		audio.Stop();
 		audio.clip = hey;
 		audio.Play();
-		play1 = true;
+		playMidNext = true;
 			// The cue must not loop, or isPlaying never turns false and Update never moves on to
 			// the next track.
 			audio.loop = false;
@@ -73,7 +73,7 @@ public class Music : MonoBehaviour {
 			audio.Stop();
 			audio.clip = hey;
 			audio.Play();
-			play2 = true;
+			playFastNext = true;
 			audio.loop = false;
 		}
 	}
@@ -90,7 +90,7 @@ public class Music : MonoBehaviour {
 		audio.Play ();
 		// A cue cut short leaves loop off and a track change pending; both are undone here.
 		audio.loop = true;
-		play1 = false;
-		play2 = false;
+		playMidNext = false;
+		playFastNext = false;
 	}
 }

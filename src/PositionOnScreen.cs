@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class PositionOnScreen : MonoBehaviour {
 	Vector3 vert;
-	bool work = false;
+	bool waitedOneFrame = false;
 	public Vector3 offset;
 	public Camera cam;
 
 	// Update is called once per frame
 	public void Update () {
 		//Compsensation for Unity Bug, must wait one frame to perfrom this action
-		if(!work)
+		if(!waitedOneFrame)
 		{
-			work=true;
+			waitedOneFrame=true;
 			return;
 		}
 		

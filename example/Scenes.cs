@@ -152,7 +152,7 @@ public static class Scenes {
 	static void Foods(GameObject start) {
 		FoodManager food = Obj("FoodManager", "FoodManager", 0, 0, 0, start).AddComponent<FoodManager>();
 		food.foodPosAppear = new Transform[10];
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < food.foodPosAppear.Length; i++)
 			food.foodPosAppear[i] = Obj("FoodSpot" + (i + 1), "Untagged", -2.3f + i % 5, i < 5 ? 0.6f : -0.8f, 0, food.gameObject).transform;
 		string[] foods = { "Toast", "Egg", "Coffee", "Juice", "Fruit" };
 		food.foodPrefabs = new GameObject[foods.Length];
